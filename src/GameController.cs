@@ -142,7 +142,7 @@ public class GameController : MonoBehaviour {
             // controller of a reloaded scene takes over Instance.
             if (Instance == null)
             {
-                Instance = (GameController)this;
+                Instance = this;
 
             }
 		// Pause, fail and complete leave timeScale near zero, and timeScale carries across scene
