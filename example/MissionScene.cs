@@ -1,7 +1,7 @@
 using Player;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets01.CrossPlatformInput;
+using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// Builds the mission scene "Level1" as the scripts expect it, in place of the Unity editor's scene.

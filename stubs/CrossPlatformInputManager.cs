@@ -2,7 +2,7 @@
 // not part of this project, so each new input state is printed.
 using UnityEngine;
 
-namespace UnityStandardAssets01.CrossPlatformInput
+namespace UnityStandardAssets.CrossPlatformInput
 {
 	public static class CrossPlatformInputManager
 	{

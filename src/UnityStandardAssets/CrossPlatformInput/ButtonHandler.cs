@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-namespace UnityStandardAssets01.CrossPlatformInput
+namespace UnityStandardAssets.CrossPlatformInput
 {
 	/// <summary>
 	/// Forwards presses and axis states under Name to CrossPlatformInputManager, and on release
